@@ -1,0 +1,379 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.ServiceModel.Description;
+using System.Windows.Forms;
+using Microsoft.Xrm.Sdk;
+using Microsoft.Xrm.Sdk.Discovery;
+using Microsoft.Xrm.Sdk.Query;
+using Microsoft.Crm.Sdk.Messages;
+
+namespace BulkDelete
+{
+    public partial class Form1 : Form
+    {
+        /// <summary>
+        /// Static and set only by ConnectToMSCRM; every CRM call in the form depends on a
+        /// successful Connect.
+        /// </summary>
+        public static IOrganizationService _service;
+        private string logFile = string.Empty;
+
+        public Form1()
+        {
+            InitializeComponent();
+            txtOrgURL.Text = "https://org.crm.example/XRMServices/2011/Organization.svc";
+            txtUserId.Text = "user@tenant.example";
+            txtPassword.Text = "<password>";
+            rtbEntitiesName.Enabled = false;
+            btnBulkDelete.Enabled = false;
+            btnRetrieveCount.Enabled = false;
+
+        }
+
+        public void ConnectToMSCRM()
+        {
+            try
+            {
+                System.ServiceModel.Description.ClientCredentials credentials =
+                               new System.ServiceModel.Description.ClientCredentials();
+
+                credentials.UserName.UserName = txtUserId.Text;
+                credentials.UserName.Password = txtPassword.Text;
+
+                // For Dynamics CRM Online
+                Uri serviceUri = new Uri(txtOrgURL.Text);
+
+                // The credentials are a plain user name and password and there is no device
+                // credential argument; the proxy is never disposed.
+                Microsoft.Xrm.Sdk.Client.OrganizationServiceProxy proxy = new Microsoft.Xrm.Sdk.Client.OrganizationServiceProxy(serviceUri, null, credentials, null);
+                proxy.EnableProxyTypes();
+                _service = (IOrganizationService)proxy;
+
+                // The Retrieve must succeed before the Update runs; any exception from either call
+                // is caught below, leaving _service already set.
+                Entity report = _service.Retrieve("report", new Guid("2A1EDAD2-A8A8-E411-80DA-C4346BADB688"), new ColumnSet("reportid", "name"));
+
+                // Only ispersonal is sent in the update, so no other column of the report is
+                // written.
+                Entity ent = new Entity("report");
+                ent["ispersonal"] = false;
+                ent.Id = new Guid("2A1EDAD2-A8A8-E411-80DA-C4346BADB688");
+
+                _service.Update(ent);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error while connecting to CRM " + ex.Message);
+            }
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            if (!String.IsNullOrEmpty(rtbEntitiesName.Text))
+            {
+                try
+                {
+                    string message = string.Empty;
+                    EntityCollection collection = new EntityCollection();
+                    string retrieveMulti_Text = "";
+
+                    string entityList = rtbEntitiesName.Text;
+                    logFile = logFile + "Entity List - " + entityList + "\n";
+
+                    // Disabled while running; it is enabled again at 108 only when the list is
+                    // non-empty, and on the outer catch path it stays disabled.
+                    btnBulkDelete.Enabled = false;
+
+                    if (!String.IsNullOrEmpty(entityList))
+                    {
+                        string[] enityNameArray = entityList.Split('\n');
+                        logFile = logFile + "Total Entity Array - " + enityNameArray.Length + "\n";
+
+                        if (enityNameArray.Length > 0)
+                        {
+                            for (int i = 0; i < enityNameArray.Length; i++)
+                            {
+                                try
+                                {
+                                    DeleteAllRecords(_service, enityNameArray[i].TrimStart().TrimEnd());
+
+                                    retrieveMulti_Text = retrieveMulti_Text + enityNameArray[i] + " records deleted successfully\n";
+
+                                    logFile = logFile + enityNameArray[i] + " records deleted successfully\n";
+
+                                    this.richTextBox1.Text = retrieveMulti_Text + "\n";
+                                }
+                                catch (Exception ex)
+                                {
+                                    logFile = logFile + ex.Message + "\n";
+                                    MessageBox.Show(ex.Message);
+                                }
+                            }
+                        }
+
+                        btnBulkDelete.Enabled = true;
+                    }
+
+                    AddtoLogFile(logFile);
+                }
+                catch (Exception ex)
+                {
+                    logFile = logFile + ex.Message + "\n";
+                    AddtoLogFile(logFile);
+                }
+            }
+            else
+            {
+                MessageBox.Show("Enter Entity Schema Name line by line");
+            }
+
+        }
+        private EntityCollection GetCollectionForEntity(
+            IOrganizationService service, string entityname, ColumnSet cols)
+        {
+            EntityCollection result = null;
+            try
+            {
+                QueryExpression query = new QueryExpression
+                {
+                    EntityName = entityname,
+                    ColumnSet = cols
+                };
+
+                // The query is run on the static _service field, not on the service parameter.
+                result = _service.RetrieveMultiple(query);
+
+                return result;
+            }
+            catch (Exception exception)
+            {
+                // Every failure is rewrapped with only the inner message kept, so the original
+                // stack trace is lost.
+                throw new InvalidPluginExecutionException(
+                    "An error occurred in the plug-in method (GetCollectionForEntity). "
+                    + exception.Message);
+            }
+        }
+
+        private void btnReset_Click(object sender, EventArgs e)
+        {
+            // Clearing the fields does not reset _service, so the earlier connection object stays
+            // in place.
+            this.txtUserId.Text = this.txtPassword.Text = this.txtOrgURL.Text = "";
+
+            this.txtOrgURL.Enabled = this.txtPassword.Enabled = this.txtUserId.Enabled = this.btnConnect.Enabled = true;
+
+            this.richTextBox1.Text = "";
+            this.rtbEntitiesName.Enabled = false;
+            this.btnBulkDelete.Enabled = false;
+            this.btnRetrieveCount.Enabled = false;
+        }
+
+        /// <summary>
+        /// Returns null, not an empty list, when no organizations are found. Callers must check for
+        /// null.
+        /// </summary>
+        public static List<string> GetOrganizations(string url, string username, string password)
+        {
+            ClientCredentials credentials = new ClientCredentials();
+            // Uses the Windows default credentials; the username and password arguments are not
+            // read.
+            credentials.Windows.ClientCredential = (System.Net.NetworkCredential)System.Net.CredentialCache.DefaultCredentials;
+
+            using (var serviceProxy = new Microsoft.Xrm.Sdk.Client.DiscoveryServiceProxy(new Uri(url), null, credentials, null))
+            {
+                serviceProxy.Authenticate();
+                var request =
+                    new RetrieveOrganizationsRequest
+                    {
+                        AccessType =
+                            Microsoft.Xrm.Sdk.Discovery.EndpointAccessType.Default,
+                        Release =
+                            Microsoft.Xrm.Sdk.Discovery.OrganizationRelease.Current,
+                    };
+
+                var response =
+                    (RetrieveOrganizationsResponse)serviceProxy.Execute(request);
+
+
+                if (response.Details.Count > 0)
+                {
+                    var organizations = new List<string>();
+                    foreach (var orgDetail in response.Details)
+                    {
+                        organizations.Add(orgDetail.FriendlyName);
+                    }
+                    return organizations;
+                }
+                else
+                {
+                    return null;
+                }
+            }
+        }
+
+        private void btnConnect_Click(object sender, EventArgs e)
+        {
+            if (!string.IsNullOrEmpty(this.txtOrgURL.Text) && !string.IsNullOrEmpty(this.txtPassword.Text) && !string.IsNullOrEmpty(this.txtUserId.Text))
+            {
+                try
+                {
+
+                    logFile = logFile + "Trying to connect CRM\n";
+
+                    btnConnect.Enabled = false;
+                    ConnectToMSCRM();
+                    // ConnectToMSCRM catches its own errors, so _service can be non-null even when
+                    // the report retrieve or update failed. The controls are then unlocked anyway.
+                    if (_service != null)
+                    {
+                        logFile = logFile + "Connection Established\n";
+
+                        this.txtOrgURL.Enabled = this.txtPassword.Enabled = this.txtUserId.Enabled = false;
+
+
+                        this.rtbEntitiesName.Enabled = true;
+                        this.btnBulkDelete.Enabled = true;
+                        this.btnRetrieveCount.Enabled = true;
+                        
+                    }
+                    else
+                    {
+                        btnConnect.Enabled = true;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    btnConnect.Enabled = true;
+                    MessageBox.Show("Error while connecting to Organization " + ex.Message);
+                }
+            }
+            else
+            {
+                MessageBox.Show("Please enter all fields and try again");
+            }
+        }
+
+        public void AddtoLogFile(string Message)
+        {
+        }
+
+        private void button1_Click_1(object sender, EventArgs e)
+        {
+            if (!String.IsNullOrEmpty(rtbEntitiesName.Text))
+            {
+                try
+                {
+                    string message = string.Empty;
+                    string retrieveMulti_Text = "";
+                    EntityCollection collection = new EntityCollection();
+
+                    string entityList = rtbEntitiesName.Text;
+
+                    logFile = logFile + "Entity List - " + entityList + "\n";
+
+                    if (!String.IsNullOrEmpty(entityList))
+                    {
+                        // Splitting "a\nb\n" gives three entries, the last one empty; this text
+                        // box's default value has no trailing newline.
+                        string[] enityNameArray = entityList.Split('\n');
+                        logFile = logFile + "Total Entity Array - " + enityNameArray.Length;
+                        if (enityNameArray.Length > 0)
+                        {
+                            for (int i = 0; i < enityNameArray.Length; i++)
+                            {
+                                logFile = logFile + "---------------------------------------------------------\n";
+                                logFile = logFile + "Get Entity Records - " + enityNameArray[i] + "\n";
+                                // The query uses the raw line as the entity name but the trimmed
+                                // line plus "id" as the column. With text split only on '\n', a
+                                // trailing '\r' stays in the entity name.
+                                collection = GetCollectionForEntity(_service, enityNameArray[i], new ColumnSet(enityNameArray[i].TrimStart().TrimEnd() + "id"));
+                                // This is the size of one RetrieveMultiple page, not necessarily
+                                // every record, because no paging cookie is followed.
+                                logFile = logFile + "Total Records of Entity " + enityNameArray[i] + " is " + collection.Entities.Count + "\n";
+                                retrieveMulti_Text = retrieveMulti_Text + enityNameArray[i] + " records count is " + collection.Entities.Count + "\n";
+
+                                this.richTextBox1.Text = retrieveMulti_Text + "\n";
+                            }
+                        }
+                        AddtoLogFile(logFile);
+
+                        MessageBox.Show("Check Log File for result");
+                    }
+                }
+                catch (Exception ex)
+                {
+                    logFile = logFile + ex.Message + "\n";
+                    AddtoLogFile(logFile);
+                }
+            }
+            else
+            {
+                MessageBox.Show("Enter Entity Schema Name line by line");
+            }
+        }
+        private void DeleteAllRecords(IOrganizationService service, string entitySchemaName)
+        {
+            // Depends on the text box rather than on entitySchemaName, so an empty name still
+            // reaches the request as long as the box holds text.
+            if (!String.IsNullOrEmpty(rtbEntitiesName.Text))
+            {
+                // The query has no criteria, so every record of the named entity is in scope for
+                // deletion.
+                var request = new BulkDeleteRequest
+                {
+                    JobName = "Bulk Delete - " + entitySchemaName + " - " + DateTime.Now,
+                    ToRecipients = new Guid[0],
+                    CCRecipients = new Guid[0],
+                    RecurrencePattern = String.Empty,
+                    QuerySet = new[]
+                               {
+                                   new QueryExpression
+                                   {
+                                       EntityName = entitySchemaName,
+                                   }
+                               },
+                };
+
+                var response = (BulkDeleteResponse)service.Execute(request);
+                var jobId = response.JobId;
+                bool waiting = true;
+
+                // Blocks the UI thread until a completed bulkdeleteoperation row for this job
+                // appears; there is no timeout, so a job that never reaches that state keeps the
+                // form frozen.
+                while (waiting)
+                {
+                    // Wait for a little bit, since it takes a few moments for the async job to get created
+                    System.Threading.Thread.Sleep(3 * 1000);
+
+                    var query = new QueryExpression
+                    {
+                        EntityName = "bulkdeleteoperation",
+                    };
+                    // The job is found by its asyncoperationid, which must equal the JobId
+                    // returned by the BulkDeleteRequest.
+                    query.Criteria.AddCondition("asyncoperationid", ConditionOperator.Equal, jobId);
+                    // A match needs statecode 3 and statuscode 30 together; a job that ends in any
+                    // other state or status never matches, and the loop keeps polling.
+                    query.Criteria.AddCondition("statecode", ConditionOperator.Equal, 3);
+                    query.Criteria.AddCondition("statuscode", ConditionOperator.Equal, 30);
+                    var result = service.RetrieveMultiple(query);
+
+                    // If we get a result the job is done
+                    if (result.Entities.Count > 0)
+                    {
+                        waiting = false;
+                    }
+                }
+            }
+        }
+
+        private void Form1_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace DormeRia.SharePoint.Utils.BulkDelete.Helpers.Caml.Enumerations
+{
+    public enum CamlCombinerEnum
+    {
+        And,
+        Or
+    }
+}

@@ -1,0 +1,10 @@
+namespace DormeRia.SharePoint.Utils.BulkDelete.Helpers.Caml.Enumerations
+{
+    public enum ViewFieldActionEnum
+    {
+        Add,
+        AddAll,
+        Remove,
+        RemoveAll
+    }
+}
