@@ -12,6 +12,7 @@ using Microsoft.Crm.Sdk.Messages;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Messages;
 using Microsoft.Xrm.Sdk.Query;
+using Label = System.Windows.Forms.Label;
 
 namespace BulkDelete
 {
