@@ -1,0 +1,148 @@
+/*
+ * Launcher for running the unchanged CRM program (BulkDelete.exe) under Mono. Mono's WCF leaves out
+ * five things that the CRM SDK's client proxies rely on; this patches them at run time with
+ * Harmony, points the application domain at the program's own .config, and runs the program in
+ * the same domain. On Windows the program runs without it.
+ * Usage (from the program's folder, which holds its XML files): mono MonoWcf.exe BulkDelete.exe
+ */
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using System.ServiceModel;
+using System.ServiceModel.Description;
+using System.Xml;
+using HarmonyLib;
+
+namespace MonoWcf
+{
+    public static class MonoWcfPatch
+    {
+        private static readonly ConditionalWeakTable<MetadataImporter, Dictionary<XmlQualifiedName, ContractDescription>> KnownContracts =
+            new ConditionalWeakTable<MetadataImporter, Dictionary<XmlQualifiedName, ContractDescription>>();
+
+        private static bool applied;
+
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            var program = Path.GetFullPath(args[0]);
+            UseConfiguration(program + ".config");
+
+            // The program's own assemblies, whatever version is asked for, as its binding
+            // redirects would give them.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                var file = Path.Combine(Path.GetDirectoryName(program), new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
+            Apply();
+            return AppDomain.CurrentDomain.ExecuteAssembly(program, args.Skip(1).ToArray());
+        }
+
+        /// <summary>
+        /// Makes the given file the configuration of this application domain, as it is for the
+        /// program when it runs on its own.
+        /// </summary>
+        public static void UseConfiguration(string configFile)
+        {
+            AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", configFile);
+            ConfigurationManager.RefreshSection("appSettings");
+        }
+
+        /// <summary>
+        /// Patches the five gaps of Mono's WCF; later calls do nothing.
+        /// </summary>
+        public static void Apply()
+        {
+            if (applied)
+            {
+                return;
+            }
+
+            applied = true;
+            var harmony = new Harmony("monowcf.patch");
+            var patches = typeof(MonoWcfPatch);
+            harmony.Patch(AccessTools.PropertyGetter(typeof(MetadataImporter), "KnownContracts"), prefix: new HarmonyMethod(patches, "KnownContractsPrefix"));
+            harmony.Patch(AccessTools.Method(typeof(WsdlImporter), "ImportAllEndpoints"), postfix: new HarmonyMethod(patches, "ImportAllEndpointsPostfix"));
+            harmony.Patch(AccessTools.PropertyGetter(typeof(ChannelFactory), "Credentials"), postfix: new HarmonyMethod(patches, "CredentialsPostfix"));
+            foreach (var method in typeof(ContractDescription).GetMethods().Where(m => m.IsStatic && m.Name == "GetContract"))
+            {
+                harmony.Patch(method, postfix: new HarmonyMethod(patches, "GetContractPostfix"));
+            }
+
+            foreach (var method in typeof(DataContractSerializerOperationBehavior).GetMethods().Where(m => m.Name == "CreateSerializer"))
+            {
+                harmony.Patch(method, prefix: new HarmonyMethod(patches, "CreateSerializerPrefix"));
+            }
+        }
+
+        // 1. The getter throws NotImplementedException: each importer gets a dictionary of its own.
+        private static bool KnownContractsPrefix(MetadataImporter __instance, ref Dictionary<XmlQualifiedName, ContractDescription> __result)
+        {
+            __result = KnownContracts.GetOrCreateValue(__instance);
+            return false;
+        }
+
+        // 2. The imported endpoints get the known contract of the same name and namespace.
+        private static void ImportAllEndpointsPostfix(WsdlImporter __instance, ServiceEndpointCollection __result)
+        {
+            var known = KnownContracts.GetOrCreateValue(__instance);
+            foreach (var endpoint in __result)
+            {
+                ContractDescription contract;
+                if (known.TryGetValue(new XmlQualifiedName(endpoint.Contract.Name, endpoint.Contract.Namespace), out contract))
+                {
+                    endpoint.Contract = contract;
+                }
+            }
+        }
+
+        // 3. An endpoint without ClientCredentials gets one, so that credentials can be set.
+        private static void CredentialsPostfix(ChannelFactory __instance, ref ClientCredentials __result)
+        {
+            if (__result == null && __instance.Endpoint != null)
+            {
+                __result = new ClientCredentials();
+                __instance.Endpoint.Behaviors.Add(__result);
+            }
+        }
+
+        // 4. The contract gets its interface's contract behaviors, and each operation a data
+        // contract serializer behavior.
+        private static void GetContractPostfix(ContractDescription __result)
+        {
+            foreach (var behavior in __result.ContractType.GetCustomAttributes(true).OfType<IContractBehavior>())
+            {
+                if (!__result.Behaviors.Contains(behavior.GetType()))
+                {
+                    __result.Behaviors.Add(behavior);
+                }
+            }
+
+            foreach (var operation in __result.Operations)
+            {
+                if (operation.Behaviors.Find<DataContractSerializerOperationBehavior>() == null)
+                {
+                    operation.Behaviors.Add(new DataContractSerializerOperationBehavior(operation));
+                }
+            }
+        }
+
+        // 5. The serializer is built with the behavior's DataContractResolver.
+        private static bool CreateSerializerPrefix(DataContractSerializerOperationBehavior __instance, object[] __args, ref XmlObjectSerializer __result)
+        {
+            var type = (Type)__args[0];
+            var knownTypes = (IList<Type>)__args[3];
+            var name = __args[1] as XmlDictionaryString;
+            __result = name != null
+                ? new DataContractSerializer(type, name, (XmlDictionaryString)__args[2], knownTypes, __instance.MaxItemsInObjectGraph, __instance.IgnoreExtensionDataObject, false, __instance.DataContractSurrogate, __instance.DataContractResolver)
+                : new DataContractSerializer(type, (string)__args[1], (string)__args[2], knownTypes, __instance.MaxItemsInObjectGraph, __instance.IgnoreExtensionDataObject, false, __instance.DataContractSurrogate, __instance.DataContractResolver);
+            return false;
+        }
+    }
+}
