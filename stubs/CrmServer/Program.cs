@@ -38,10 +38,6 @@ namespace CrmServer
             while (true)
             {
                 var context = listener.GetContext();
-
-                // A connection kept open between calls can be found closed by the client after a
-                // while, so each one serves a single call.
-                context.Response.KeepAlive = false;
                 try
                 {
                     Answer(context);
@@ -154,6 +150,10 @@ namespace CrmServer
             using (var buffer = new MemoryStream())
             {
                 encoder.WriteMessage(message, buffer);
+
+                // With its length given, the client can tell where the answer ends and free the
+                // connection once it has read it.
+                context.Response.ContentLength64 = buffer.Length;
                 context.Response.OutputStream.Write(buffer.GetBuffer(), 0, (int)buffer.Length);
             }
 

@@ -15,6 +15,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Description;
+using System.Windows.Forms;
 using System.Xml;
 using HarmonyLib;
 
@@ -55,7 +56,7 @@ namespace MonoWcf
         }
 
         /// <summary>
-        /// Patches the five gaps of Mono's WCF; later calls do nothing.
+        /// Patches the gaps of Mono's WCF; later calls do nothing.
         /// </summary>
         public static void Apply()
         {
@@ -65,6 +66,11 @@ namespace MonoWcf
             }
 
             applied = true;
+
+            // 6. Mono's HTTP client continues its own awaits on the current synchronization
+            // context. The program calls the services from its UI thread and waits there, so a
+            // Windows Forms context would never run them.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             var harmony = new Harmony("monowcf.patch");
             var patches = typeof(MonoWcfPatch);
             harmony.Patch(AccessTools.PropertyGetter(typeof(MetadataImporter), "KnownContracts"), prefix: new HarmonyMethod(patches, "KnownContractsPrefix"));
