@@ -1,13 +1,13 @@
 /*
  * Launcher for running the unchanged CRM program (BulkDelete.exe) under Mono. Mono's WCF leaves out
- * five things that the CRM SDK's client proxies rely on; this patches them at run time with
- * Harmony, points the application domain at the program's own .config, and runs the program in
- * the same domain. On Windows the program runs without it.
+ * five things that the CRM SDK's client proxies rely on, and its HTTP client can't finish a call
+ * made from the program's UI thread; this patches them at run time (with Harmony), points the
+ * application domain at the program's own .config, and runs the program in the same domain. On
+ * Windows the program runs without it.
  * Usage (from the program's folder, which holds its XML files): mono MonoWcf.exe BulkDelete.exe
  */
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -47,12 +47,13 @@ namespace MonoWcf
 
         /// <summary>
         /// Makes the given file the configuration of this application domain, as it is for the
-        /// program when it runs on its own.
+        /// program when it runs on its own. Mono reads it from the domain's own setup, and only
+        /// before the configuration is first used.
         /// </summary>
-        public static void UseConfiguration(string configFile)
+        private static void UseConfiguration(string configFile)
         {
-            AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", configFile);
-            ConfigurationManager.RefreshSection("appSettings");
+            var setup = typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+            ((AppDomainSetup)setup).ConfigurationFile = configFile;
         }
 
         /// <summary>
@@ -71,6 +72,7 @@ namespace MonoWcf
             // context. The program calls the services from its UI thread and waits there, so a
             // Windows Forms context would never run them.
             WindowsFormsSynchronizationContext.AutoInstall = false;
+
             var harmony = new Harmony("monowcf.patch");
             var patches = typeof(MonoWcfPatch);
             harmony.Patch(AccessTools.PropertyGetter(typeof(MetadataImporter), "KnownContracts"), prefix: new HarmonyMethod(patches, "KnownContractsPrefix"));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -23,7 +24,11 @@ namespace BulkDelete.Tests
         public LoginScreenTests()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            MonoWcf.MonoWcfPatch.UseConfiguration(Path.Combine(Environment.CurrentDirectory, "BulkDelete.exe.config"));
+
+            // Once a test has used System.Web (the SDK does), Mono reads the settings through its web
+            // configuration, which has none of the program's: each window gets the client one back.
+            var configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            configSystem.SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
             MonoWcf.MonoWcfPatch.Apply();
             this.screen = new LoginScreen();
             this.screen.Show();
@@ -163,6 +168,10 @@ namespace BulkDelete.Tests
                 var traceFile = Path.GetFullPath(this.screen.tracePath);
 
                 this.Click("lblClose");
+
+                // Takes the quit message that Application.Exit posted off the queue, so that the
+                // next window of this thread runs.
+                Application.DoEvents();
 
                 Assert.StartsWith(Path.Combine(Environment.CurrentDirectory, "Unified Service Desk Configuration Delete Tool Logs - "), traceFile);
                 Assert.Contains("Bind On-premises Organizations list to lstBoxOrgList", File.ReadAllText(traceFile));
