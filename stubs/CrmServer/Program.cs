@@ -71,7 +71,7 @@ namespace CrmServer
                 contract = null;
             }
 
-            if (contract == null || request.HttpMethod != "POST" || (organization != null && !store.HasOrganization(organization)))
+            if (contract == null || request.HttpMethod != "POST" || (organization != null && store.Service(organization) == null))
             {
                 Console.WriteLine("Not found: {0} {1}", request.HttpMethod, request.Url);
                 context.Response.StatusCode = 404;

@@ -45,11 +45,9 @@ namespace CrmServer
             }).ToList();
         }
 
-        public bool HasOrganization(string urlName)
-        {
-            return this.Service(urlName) != null;
-        }
-
+        /// <summary>
+        /// The service of the organization with that URL name, or null where there is none.
+        /// </summary>
         public IOrganizationService Service(string urlName)
         {
             return this.organizations.FirstOrDefault(o => string.Equals(o.Detail.UrlName, urlName, StringComparison.OrdinalIgnoreCase));
