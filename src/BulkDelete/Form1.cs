@@ -34,6 +34,9 @@ namespace BulkDelete
 
         public void ConnectToMSCRM()
         {
+            // The proxy of an earlier Connect is released before a new one is made.
+            (_service as IDisposable)?.Dispose();
+            _service = null;
             try
             {
                 System.ServiceModel.Description.ClientCredentials credentials =
@@ -46,25 +49,20 @@ namespace BulkDelete
                 Uri serviceUri = new Uri(txtOrgURL.Text);
 
                 // The credentials are a plain user name and password and there is no device
-                // credential argument; the proxy is never disposed.
+                // credential argument.
                 Microsoft.Xrm.Sdk.Client.OrganizationServiceProxy proxy = new Microsoft.Xrm.Sdk.Client.OrganizationServiceProxy(serviceUri, null, credentials, null);
                 proxy.EnableProxyTypes();
                 _service = (IOrganizationService)proxy;
 
-                // The Retrieve must succeed before the Update runs; any exception from either call
-                // is caught below, leaving _service already set.
-                Entity report = _service.Retrieve("report", new Guid("2A1EDAD2-A8A8-E411-80DA-C4346BADB688"), new ColumnSet("reportid", "name"));
-
-                // Only ispersonal is sent in the update, so no other column of the report is
-                // written.
-                Entity ent = new Entity("report");
-                ent["ispersonal"] = false;
-                ent.Id = new Guid("2A1EDAD2-A8A8-E411-80DA-C4346BADB688");
-
-                _service.Update(ent);
+                // A call that changes nothing shows whether the service answers these credentials.
+                _service.Execute(new WhoAmIRequest());
             }
             catch (Exception ex)
             {
+                // Without a working connection _service is left null, so the caller keeps the
+                // controls locked.
+                (_service as IDisposable)?.Dispose();
+                _service = null;
                 MessageBox.Show("Error while connecting to CRM " + ex.Message);
             }
         }
@@ -142,8 +140,9 @@ namespace BulkDelete
                     ColumnSet = cols
                 };
 
-                // The query is run on the static _service field, not on the service parameter.
-                result = _service.RetrieveMultiple(query);
+                // The query is run on the static _service field, not on the service parameter, for
+                // every page of the records.
+                result = HelperClass.HelperClass.RetrieveAllPages(_service.RetrieveMultiple, query);
 
                 return result;
             }
@@ -178,9 +177,8 @@ namespace BulkDelete
         public static List<string> GetOrganizations(string url, string username, string password)
         {
             ClientCredentials credentials = new ClientCredentials();
-            // Uses the Windows default credentials; the username and password arguments are not
-            // read.
-            credentials.Windows.ClientCredential = (System.Net.NetworkCredential)System.Net.CredentialCache.DefaultCredentials;
+            credentials.UserName.UserName = username;
+            credentials.UserName.Password = password;
 
             using (var serviceProxy = new Microsoft.Xrm.Sdk.Client.DiscoveryServiceProxy(new Uri(url), null, credentials, null))
             {
@@ -225,8 +223,8 @@ namespace BulkDelete
 
                     btnConnect.Enabled = false;
                     ConnectToMSCRM();
-                    // ConnectToMSCRM catches its own errors, so _service can be non-null even when
-                    // the report retrieve or update failed. The controls are then unlocked anyway.
+                    // ConnectToMSCRM catches its own errors and leaves _service null when the
+                    // connection failed.
                     if (_service != null)
                     {
                         logFile = logFile + "Connection Established\n";
@@ -284,18 +282,26 @@ namespace BulkDelete
                         {
                             for (int i = 0; i < enityNameArray.Length; i++)
                             {
-                                logFile = logFile + "---------------------------------------------------------\n";
-                                logFile = logFile + "Get Entity Records - " + enityNameArray[i] + "\n";
-                                // The query uses the raw line as the entity name but the trimmed
-                                // line plus "id" as the column. With text split only on '\n', a
-                                // trailing '\r' stays in the entity name.
-                                collection = GetCollectionForEntity(_service, enityNameArray[i], new ColumnSet(enityNameArray[i].TrimStart().TrimEnd() + "id"));
-                                // This is the size of one RetrieveMultiple page, not necessarily
-                                // every record, because no paging cookie is followed.
-                                logFile = logFile + "Total Records of Entity " + enityNameArray[i] + " is " + collection.Entities.Count + "\n";
-                                retrieveMulti_Text = retrieveMulti_Text + enityNameArray[i] + " records count is " + collection.Entities.Count + "\n";
+                                // A blank line names no entity.
+                                if (String.IsNullOrWhiteSpace(enityNameArray[i]))
+                                    continue;
+                                try
+                                {
+                                    logFile = logFile + "---------------------------------------------------------\n";
+                                    logFile = logFile + "Get Entity Records - " + enityNameArray[i] + "\n";
+                                    // The query uses the trimmed line as the entity name, and the
+                                    // trimmed line plus "id" as the column.
+                                    collection = GetCollectionForEntity(_service, enityNameArray[i].TrimStart().TrimEnd(), new ColumnSet(enityNameArray[i].TrimStart().TrimEnd() + "id"));
+                                    logFile = logFile + "Total Records of Entity " + enityNameArray[i] + " is " + collection.Entities.Count + "\n";
+                                    retrieveMulti_Text = retrieveMulti_Text + enityNameArray[i] + " records count is " + collection.Entities.Count + "\n";
 
-                                this.richTextBox1.Text = retrieveMulti_Text + "\n";
+                                    this.richTextBox1.Text = retrieveMulti_Text + "\n";
+                                }
+                                catch (Exception ex)
+                                {
+                                    logFile = logFile + ex.Message + "\n";
+                                    MessageBox.Show(ex.Message);
+                                }
                             }
                         }
                         AddtoLogFile(logFile);
@@ -342,8 +348,7 @@ namespace BulkDelete
                 bool waiting = true;
 
                 // Blocks the UI thread until a completed bulkdeleteoperation row for this job
-                // appears; there is no timeout, so a job that never reaches that state keeps the
-                // form frozen.
+                // appears; a job that completed without success throws.
                 while (waiting)
                 {
                     // Wait for a little bit, since it takes a few moments for the async job to get created
@@ -356,16 +361,18 @@ namespace BulkDelete
                     // The job is found by its asyncoperationid, which must equal the JobId
                     // returned by the BulkDeleteRequest.
                     query.Criteria.AddCondition("asyncoperationid", ConditionOperator.Equal, jobId);
-                    // A match needs statecode 3 and statuscode 30 together; a job that ends in any
-                    // other state or status never matches, and the loop keeps polling.
+                    // A match needs statecode 3, completed; its statuscode then tells success (30)
+                    // from failure (31) or cancellation (32).
                     query.Criteria.AddCondition("statecode", ConditionOperator.Equal, 3);
-                    query.Criteria.AddCondition("statuscode", ConditionOperator.Equal, 30);
+                    query.ColumnSet = new ColumnSet("statuscode");
                     var result = service.RetrieveMultiple(query);
 
                     // If we get a result the job is done
                     if (result.Entities.Count > 0)
                     {
                         waiting = false;
+                        if (result.Entities[0].GetAttributeValue<OptionSetValue>("statuscode").Value != 30)
+                            throw new InvalidPluginExecutionException("The bulk delete job " + jobId + " did not succeed");
                     }
                 }
             }

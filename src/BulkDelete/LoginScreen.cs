@@ -515,6 +515,7 @@ namespace BulkDelete
                 {
                     try
                     {
+                        retrieveRowCount = retrieveRowCount + 1;
                         traceLogText += "-------------------------------------------------------------------------------" + Environment.NewLine;
                         traceLogText += "Entity Display Name : " + item.DisplayName + Environment.NewLine;
                         traceLogText += "Entity Schema Name : " + item.SchemaName + Environment.NewLine;
@@ -522,7 +523,6 @@ namespace BulkDelete
                         // whether any records exist. For example, "account" asks for "accountid".
                         entityCollection = HelperClass.HelperClass.GetCollectionForEntity(HelperClass.HelperClass._service, item.SchemaName, new ColumnSet(item.SchemaName + "id"));
                         traceLogText += "Total records Count : " + entityCollection.Entities.Count + Environment.NewLine;
-                        retrieveRowCount = retrieveRowCount + 1;
                         // A job is submitted only for entities that still have records. Empty
                         // entities are marked done at once and counted in deletedRecordsCount.
                         if (entityCollection.Entities.Count > 0)
@@ -543,6 +543,7 @@ namespace BulkDelete
                     catch (Exception exe)
                     {
                         traceLogText += "Error in btnDelete_Click: " + exe.Message + Environment.NewLine;
+                        dGVDeleteRetrieveStatus.Rows[retrieveRowCount].Cells["Status"].Value = "Delete Failed";
                         btnDelete.Enabled = true;
                         btnRetrieve.Enabled = true;
                         btnDelCancel.Enabled = true;
@@ -552,12 +553,21 @@ namespace BulkDelete
                 // skipped.
                 if (deletedRecordsCount != entitiesList.Count)
                 {
-                    // Polls the jobs every 10 seconds on the calling thread. It leaves only once
-                    // every job row has been removed after its job reports completion. The buttons
-                    // stay disabled until then.
+                    // Polls the jobs every 10 seconds on the calling thread. It leaves once every
+                    // job row has been removed after its job has completed, or once the window has
+                    // been closed. The buttons stay disabled until then.
+                    btnDelete.Enabled = btnRetrieve.Enabled = btnDelCancel.Enabled = false;
                     while (true)
                     {
-                        System.Threading.Thread.Sleep(10000);
+                        // The window's messages are handled while it waits, so that it stays
+                        // responsive and can be closed.
+                        for (int wait = 0; wait < 100 && !IsDisposed; wait++)
+                        {
+                            System.Threading.Thread.Sleep(100);
+                            Application.DoEvents();
+                        }
+                        if (IsDisposed)
+                            break;
                         traceLogText += "-------------------------------------------------------------------------------" + Environment.NewLine;
                         traceLogText += "Entered Delete Functionality" + Environment.NewLine;
                         traceLogText += "Get Jobid Status" + Environment.NewLine;
@@ -568,7 +578,20 @@ namespace BulkDelete
                             if (new Guid(jobIdsTable.Rows[i]["JobId"].ToString()) != Guid.Empty)
                             {
                                 traceLogText += "Job Id : " + jobIdsTable.Rows[i]["JobId"].ToString() + Environment.NewLine;
-                                bool deleteStatus = HelperClass.HelperClass.GetBulkDeleteRecordsStatus(HelperClass.HelperClass._service, Convert.ToString(jobIdsTable.Rows[i]["JobId"]));
+                                bool deleteStatus;
+                                try
+                                {
+                                    deleteStatus = HelperClass.HelperClass.GetBulkDeleteRecordsStatus(HelperClass.HelperClass._service, Convert.ToString(jobIdsTable.Rows[i]["JobId"]));
+                                }
+                                catch (Exception exe)
+                                {
+                                    // A job that failed, or whose status can't be had, is polled no
+                                    // longer and its row tells so.
+                                    traceLogText += "Error in btnDelete_Click: " + exe.Message + Environment.NewLine;
+                                    dGVDeleteRetrieveStatus.Rows[Convert.ToInt16(jobIdsTable.Rows[i]["RowNo"])].Cells["Status"].Value = "Delete Failed";
+                                    jobIdsTable.Rows.RemoveAt(i);
+                                    continue;
+                                }
                                 traceLogText += "Get Jobid Delete Status : " + deleteStatus + Environment.NewLine;
                                 if (deleteStatus)
                                 {
@@ -602,8 +625,8 @@ namespace BulkDelete
 
         /// <summary>
         /// Shows how many records each configured entity holds, in the order of EntitiesList.xml.
-        /// An empty list leaves the grid unbound. Any error is only logged, and the buttons are
-        /// enabled again.
+        /// An empty list leaves the grid unbound. An entity that can't be counted shows "Retrieve
+        /// Failed"; any other error is only logged, and the buttons are enabled again.
         /// </summary>
         private void btnRetrieve_Click(object sender, EventArgs e)
         {
@@ -625,14 +648,26 @@ namespace BulkDelete
                     {
                         traceLogText += "Entity Display Name : " + item.DisplayName + Environment.NewLine;
                         traceLogText += "Entity Schema Name : " + item.SchemaName + Environment.NewLine;
-                        // Only the primary key column is asked for, since just the count is shown.
-                        entities = HelperClass.HelperClass.GetCollectionForEntity(HelperClass.HelperClass._service, item.SchemaName, new ColumnSet(item.SchemaName + "id"));
-                        traceLogText += "Entities Count : " + entities.Entities.Count.ToString() + Environment.NewLine;
+                        // An entity that can't be counted shows so in its row, and the rest are still
+                        // counted.
+                        string recordCount;
+                        try
+                        {
+                            // Only the primary key column is asked for, since just the count is shown.
+                            entities = HelperClass.HelperClass.GetCollectionForEntity(HelperClass.HelperClass._service, item.SchemaName, new ColumnSet(item.SchemaName + "id"));
+                            recordCount = entities.Entities.Count.ToString();
+                        }
+                        catch (Exception exe)
+                        {
+                            traceLogText += "Error in btnRetrieve_Click : " + exe.Message + Environment.NewLine;
+                            recordCount = "Retrieve Failed";
+                        }
+                        traceLogText += "Entities Count : " + recordCount + Environment.NewLine;
                         traceLogText += "-------------------------------------------------------------------------------" + Environment.NewLine;
                         recordCounts.Add(new EntityRecordCount()
                         {
                             EntityName = item.DisplayName,
-                            RecordCount = entities.Entities.Count.ToString()
+                            RecordCount = recordCount
                         });
                     }
                     dGVDeleteRetrieveStatus.DataSource = recordCounts;

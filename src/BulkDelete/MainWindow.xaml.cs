@@ -141,7 +141,7 @@ namespace BulkDelete
             //Connect to CRM
             var conn = CrmConnection.Parse(txtConnectionString.Text);
             // A fresh context is built for each entity, parsed from whatever connection string is
-            // shown at that moment.
+            // shown at that moment, and released once the entity is done.
             CrmOrganizationServiceContext crm = new CrmOrganizationServiceContext(conn);
             //Retrieve Entity Records
             QueryExpression query = new QueryExpression();
@@ -149,9 +149,8 @@ namespace BulkDelete
             var deletedEntityRecords = 0;
             try
             {
-                // The records are fetched with one RetrieveMultiple call, and only the records
-                // that call returns are deleted.
-                var entitycollection = crm.RetrieveMultiple(query);
+                // Every page of the records is fetched, and then the records are deleted.
+                var entitycollection = HelperClass.HelperClass.RetrieveAllPages(crm.RetrieveMultiple, query);
                 var totalRecords = entitycollection.Entities.Count;
                 logAcion("-- "+ entitycollection.Entities.Count.ToString() + " records to process.");
                 for (int i = 0; i < entitycollection.Entities.Count; i++)
@@ -179,6 +178,7 @@ namespace BulkDelete
                 // to the totals.
                 logAcion("-- Failed to get records of " + entityName + " . Details: " + e.Message);
             }
+            crm.Dispose();
             return deletedEntityRecords;
         }
         private void logAcion(string message)

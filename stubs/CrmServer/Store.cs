@@ -1,8 +1,13 @@
 /*
  * Part of the CRM stand-in (see Program.cs): the organizations and their records, in memory, and
- * the service calls computed from them. Queries honour conditions, nested filters, orders, column
- * sets and TopCount; a BulkDelete job deletes what its queries match at once and leaves a
- * completed bulkdeleteoperation record (state 3, status 30) whose asyncoperationid is the job id.
+ * the service calls computed from them. The entities are those that the data file declares or
+ * holds records of, and bulkdeleteoperation; a query on another one is a fault. Queries honour
+ * conditions, nested filters, orders, column sets, TopCount and pages (5000 records unless the
+ * query's PageInfo asks for fewer). A record with ismanaged="true" can't be deleted. A BulkDelete
+ * job deletes what its queries match at once and leaves a completed bulkdeleteoperation record
+ * whose asyncoperationid is the job id: status 30 (succeeded), or 31 (failed) where a matching
+ * record could not be deleted. WhoAmI answers with the organization's one user, in the business
+ * unit that has the organization's id.
  */
 using System;
 using System.Collections.Generic;
@@ -21,8 +26,12 @@ namespace CrmServer
 
         public Store(XElement data)
         {
+            var entities = new HashSet<string>(data.Elements("Entity").Select(e => (string)e.Attribute("Name")).Concat(data.Descendants("Record").Select(r => (string)r.Attribute("Entity"))));
+            entities.Add("bulkdeleteoperation");
             this.organizations = data.Elements("Organization").Select(o => new OrganizationService
             {
+                Entities = entities,
+                UserId = Guid.NewGuid(),
                 Detail = new OrganizationDetail
                 {
                     OrganizationId = Guid.NewGuid(),
@@ -71,6 +80,10 @@ namespace CrmServer
 
             public List<Entity> Records { get; set; }
 
+            public HashSet<string> Entities { get; set; }
+
+            public Guid UserId { get; set; }
+
             public Guid Create(Entity entity)
             {
                 throw new NotSupportedException("The stand-in does not carry out Create");
@@ -92,11 +105,26 @@ namespace CrmServer
 
             public void Delete(string entityName, Guid id)
             {
-                this.Records.Remove(this.Find(entityName, id));
+                var entity = this.Find(entityName, id);
+                if (IsManaged(entity))
+                {
+                    throw new InvalidOperationException(string.Format("The managed {0} With Id = {1} cannot be deleted", entityName, id));
+                }
+
+                this.Records.Remove(entity);
             }
 
             public OrganizationResponse Execute(OrganizationRequest request)
             {
+                if (request.RequestName == "WhoAmI")
+                {
+                    var whoAmI = new WhoAmIResponse();
+                    whoAmI.Results["UserId"] = this.UserId;
+                    whoAmI.Results["BusinessUnitId"] = this.Detail.OrganizationId;
+                    whoAmI.Results["OrganizationId"] = this.Detail.OrganizationId;
+                    return whoAmI;
+                }
+
                 if (request.RequestName != "BulkDelete")
                 {
                     throw new NotSupportedException("The stand-in does not carry out " + request.RequestName);
@@ -104,9 +132,12 @@ namespace CrmServer
 
                 var jobId = Guid.NewGuid();
                 var deleted = 0;
+                var failed = 0;
                 foreach (QueryExpression query in (QueryBase[])request.Parameters["QuerySet"])
                 {
-                    deleted += this.Records.RemoveAll(e => e.LogicalName == query.EntityName && Matches(e, query.Criteria));
+                    this.Check(query.EntityName);
+                    deleted += this.Records.RemoveAll(e => e.LogicalName == query.EntityName && Matches(e, query.Criteria) && !IsManaged(e));
+                    failed += this.Records.Count(e => e.LogicalName == query.EntityName && Matches(e, query.Criteria));
                 }
 
                 var job = new Entity("bulkdeleteoperation", Guid.NewGuid());
@@ -114,8 +145,9 @@ namespace CrmServer
                 job["name"] = request.Parameters["JobName"];
                 job["asyncoperationid"] = new EntityReference("asyncoperation", jobId);
                 job["statecode"] = new OptionSetValue(3);
-                job["statuscode"] = new OptionSetValue(30);
+                job["statuscode"] = new OptionSetValue(failed == 0 ? 30 : 31);
                 job["successcount"] = deleted;
+                job["failurecount"] = failed;
                 this.Records.Add(job);
 
                 var response = new BulkDeleteResponse();
@@ -141,13 +173,27 @@ namespace CrmServer
                     throw new NotSupportedException("The stand-in answers only QueryExpression queries");
                 }
 
+                this.Check(expression.EntityName);
                 var matches = this.Records.Where(e => e.LogicalName == expression.EntityName && Matches(e, expression.Criteria)).ToList();
                 matches.Sort((x, y) => expression.Orders
                     .Select(o => (o.OrderType == OrderType.Ascending ? 1 : -1) * Compare(Value(x, o.AttributeName), Value(y, o.AttributeName)))
                     .FirstOrDefault(order => order != 0));
-                var result = new EntityCollection { EntityName = expression.EntityName };
-                result.Entities.AddRange(matches.Take(expression.TopCount ?? int.MaxValue).Select(e => Project(e, expression.ColumnSet)));
+                var size = expression.PageInfo.Count > 0 ? Math.Min(expression.PageInfo.Count, 5000) : 5000;
+                var page = Math.Max(expression.PageInfo.PageNumber, 1);
+                matches = matches.Take(expression.TopCount ?? int.MaxValue).ToList();
+                var result = new EntityCollection
+                {
+                    EntityName = expression.EntityName,
+                    MoreRecords = matches.Count > page * size,
+                    PagingCookie = string.Format("<cookie page=\"{0}\" />", page),
+                };
+                result.Entities.AddRange(matches.Skip((page - 1) * size).Take(size).Select(e => Project(e, expression.ColumnSet)));
                 return result;
+            }
+
+            private static bool IsManaged(Entity entity)
+            {
+                return entity.GetAttributeValue<string>("ismanaged") == "true";
             }
 
             private static Entity Project(Entity entity, ColumnSet columns)
@@ -230,6 +276,14 @@ namespace CrmServer
                 }
 
                 return x is DateTime ? ((DateTime)x).CompareTo(Convert.ToDateTime(y)) : Convert.ToDecimal(x).CompareTo(Convert.ToDecimal(y));
+            }
+
+            private void Check(string entityName)
+            {
+                if (!this.Entities.Contains(entityName))
+                {
+                    throw new InvalidOperationException(string.Format("The entity with a name = '{0}' was not found in the MetadataCache.", entityName));
+                }
             }
 
             private Entity Find(string entityName, Guid id)

@@ -1,6 +1,7 @@
 /*
  * Replacement for Microsoft.Xrm.Client's service context (see CrmConnection.cs): only the calls
- * MainWindow makes, each handed on to the real SDK's OrganizationServiceProxy.
+ * MainWindow makes, each handed on to the real SDK's OrganizationServiceProxy, which Dispose
+ * releases.
  */
 using System;
 using System.ServiceModel.Description;
@@ -33,6 +34,16 @@ namespace Microsoft.Xrm.Client
         public void Delete(string entityName, Guid id)
         {
             this.service.Delete(entityName, id);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                ((IDisposable)this.service).Dispose();
+            }
+
+            base.Dispose(disposing);
         }
 
         private static IOrganizationService Connect(CrmConnection connection)

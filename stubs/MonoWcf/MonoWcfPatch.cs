@@ -1,7 +1,8 @@
 /*
  * Launcher for running the unchanged CRM program (BulkDelete.exe) under Mono. Mono's WCF leaves out
- * five things that the CRM SDK's client proxies rely on, and its HTTP client can't finish a call
- * made from the program's UI thread; this patches them at run time (with Harmony), points the
+ * five things that the CRM SDK's client proxies rely on, its HTTP client can't finish a call
+ * made from the program's UI thread, and its Application.DoEvents drops the request to exit that
+ * closing the window makes; this patches them at run time (with Harmony), points the
  * application domain at the program's own .config, and runs the program in the same domain. On
  * Windows the program runs without it.
  * Usage (from the program's folder, which holds its XML files): mono MonoWcf.exe BulkDelete.exe
@@ -86,6 +87,23 @@ namespace MonoWcf
             foreach (var method in typeof(DataContractSerializerOperationBehavior).GetMethods().Where(m => m.Name == "CreateSerializer"))
             {
                 harmony.Patch(method, prefix: new HarmonyMethod(patches, "CreateSerializerPrefix"));
+            }
+
+            harmony.Patch(AccessTools.Method(typeof(Application), "DoEvents"), postfix: new HarmonyMethod(patches, "DoEventsPostfix"));
+        }
+
+        // 7. Where the main window was closed while DoEvents ran, the quit message that Application.Exit
+        // posted was taken off the queue with the rest, and one posted now would go to the closed
+        // window and be lost: the thread's context lets the window go and the exit is asked again.
+        private static void DoEventsPostfix()
+        {
+            var thread = typeof(Application).GetNestedType("MWFThread", BindingFlags.NonPublic);
+            var current = thread.GetProperty("Current", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var context = (ApplicationContext)thread.GetProperty("Context", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(current);
+            if (context != null && context.MainForm != null && context.MainForm.IsDisposed)
+            {
+                context.MainForm = null;
+                Application.Exit();
             }
         }
 

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Xunit;
 
 namespace BulkDelete.Tests
@@ -160,6 +161,61 @@ namespace BulkDelete.Tests
         }
 
         [Fact]
+        public void RetrieveAndDeleteShowEachEntityOnItsOwnRow()
+        {
+            // 5001 hosted controls take two pages, the list gets an entity that the server doesn't
+            // have, and one UII action is managed, so the bulk delete job of its entity fails.
+            var data = CrmData("msdyusd_agentscriptaction msdyusd_uiievent msdyusd_toolbarstrip", string.Concat(Enumerable.Repeat("<Record Entity=\"uii_hostedapplication\" />", 5001)) + "<Record Entity=\"uii_action\" /><Record Entity=\"uii_action\" ismanaged=\"true\" />");
+            var entitiesList = File.ReadAllText("EntitiesList.xml");
+            var list = XElement.Parse(entitiesList);
+            list.Elements().First().AddAfterSelf(new XElement("Entity", new XAttribute("DisplayName", "Missing"), new XAttribute("SchemaName", "new_missing")));
+            list.Save("EntitiesList.xml");
+            try
+            {
+                using (var server = new StandIn("CrmServer.exe", data))
+                {
+                    this.Connect(server);
+                    this.Click("btnRetrieve");
+                    Assert.Equal(new[] { "Hosted Control=5001", "Missing=Retrieve Failed", "UII Action=2", "Action Call=0", "Event=0", "Toolbar=0" }, this.Grid());
+
+                    AnswerMessageBoxes(() => this.Click("btnDelete"));
+                    Assert.Equal(new[] { "Hosted Control=Deleted Successfully", "Missing=Delete Failed", "UII Action=Delete Failed", "Action Call=Deleted Successfully", "Event=Deleted Successfully", "Toolbar=Deleted Successfully" }, this.Grid());
+                    Assert.True(this.Control<Button>("btnDelete").Enabled);
+                }
+            }
+            finally
+            {
+                File.WriteAllText("EntitiesList.xml", entitiesList);
+                File.Delete(data);
+            }
+        }
+
+        [Fact]
+        public void DeleteCanBeClosedWhileItWaitsForTheJobs()
+        {
+            using (var server = new StandIn("CrmServer.exe"))
+            using (var close = new Timer { Interval = 2000 })
+            {
+                this.Connect(server);
+                var traceFile = Path.GetFullPath(this.screen.tracePath);
+                close.Tick += (sender, e) =>
+                {
+                    close.Stop();
+                    this.Click("lblClose");
+                };
+                close.Start();
+
+                AnswerMessageBoxes(() => this.Click("btnDelete"));
+                close.Stop();
+                Application.DoEvents();
+
+                Assert.True(this.screen.IsDisposed);
+                Assert.Contains("Bulk Deletion Job Id", File.ReadAllText(traceFile));
+                File.Delete(traceFile);
+            }
+        }
+
+        [Fact]
         public void CloseWritesTheTraceFile()
         {
             using (var server = new StandIn("CrmServer.exe"))
@@ -200,7 +256,7 @@ namespace BulkDelete.Tests
         /// <summary>
         /// Runs the action, answering OK to each message box that it shows, and returns their texts.
         /// </summary>
-        private static List<string> AnswerMessageBoxes(Action action)
+        internal static List<string> AnswerMessageBoxes(Action action)
         {
             var texts = new List<string>();
             using (var timer = new Timer { Interval = 100 })
@@ -248,15 +304,36 @@ namespace BulkDelete.Tests
                 .Select(row => row.Cells[0].Value + "=" + row.Cells[1].Value);
         }
 
+        /// <summary>
+        /// A data file for the stand-in CRM server: the entities named, and contoso with the records.
+        /// </summary>
+        internal static string CrmData(string entities, string records)
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, "<Crm>" + string.Concat(entities.Split(' ').Select(e => "<Entity Name=\"" + e + "\" />")) + "<Organization UrlName=\"contoso\" FriendlyName=\"Contoso\">" + records + "</Organization></Crm>");
+            return path;
+        }
+
+        internal static void Click(Form form, string control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Control<Control>(form, control), new object[] { EventArgs.Empty });
+        }
+
+        internal static T Control<T>(Form form, string name)
+            where T : Control
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
         private void Click(string control)
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this.Control<Control>(control), new object[] { EventArgs.Empty });
+            Click(this.screen, control);
         }
 
         private T Control<T>(string name)
             where T : Control
         {
-            return (T)typeof(LoginScreen).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.screen);
+            return Control<T>(this.screen, name);
         }
     }
 }

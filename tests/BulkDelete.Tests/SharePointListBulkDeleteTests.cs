@@ -1,6 +1,8 @@
 using System;
 using System.Configuration;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Xml;
 using DormeRia.SharePoint.Utils.BulkDelete.Configuration;
 using DormeRia.SharePoint.Utils.BulkDelete.Helpers;
@@ -110,6 +112,25 @@ namespace BulkDelete.Tests
                 "<Batch OnError=\"Return\"><Method ID=\"1\" Cmd=\"Delete\"><Field Name=\"ID\">5</Field></Method><Method ID=\"2\" Cmd=\"Delete\"><Field Name=\"ID\">7</Field></Method></Batch>",
                 batch.BatchNode.OuterXml);
             Assert.Equal("<Query /><ViewFields /><QueryOptions />", query.QueryNode.OuterXml + query.ViewFieldsNode.OuterXml + query.QueryOptionsNode.OuterXml);
+        }
+
+        [Fact]
+        public void CamlDatesAreIso8601InEveryCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                // A Buddhist calendar year, and a time separator other than ':'.
+                foreach (var name in new[] { "th-TH", "fi-FI" })
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+                    Assert.Equal("2026-12-18T13:05:07Z", CamlHelper.CreateISO8601DateTimeFromSystemDateTime(new DateTime(2026, 12, 18, 13, 5, 7)));
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Theory]

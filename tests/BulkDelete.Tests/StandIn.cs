@@ -11,19 +11,19 @@ namespace BulkDelete.Tests
 {
     /// <summary>
     /// Runs one of the stand-in servers of stubs/ on a free port of 127.0.0.1, from its data file in
-    /// the test folder, for the life of one test.
+    /// the test folder or the one given, for the life of one test.
     /// </summary>
     internal sealed class StandIn : IDisposable
     {
         private readonly Process process;
 
-        public StandIn(string exe)
+        public StandIn(string exe, string dataFile = null)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             this.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            this.process = Start(exe, this.Port.ToString());
+            this.process = Start(exe, this.Port + (dataFile == null ? string.Empty : " \"" + dataFile + "\""));
             Assert.Contains("listening", this.process.StandardOutput.ReadLine());
         }
 

@@ -65,7 +65,27 @@ namespace BulkDelete.HelperClass
                 ColumnSet = cols
             };
 
-            return service.RetrieveMultiple(query);
+            return RetrieveAllPages(service.RetrieveMultiple, query);
+        }
+
+        /// <summary>
+        /// Every record that the query matches: one call returns one page, so the following pages
+        /// are fetched with the cookie of the page before.
+        /// </summary>
+        public static EntityCollection RetrieveAllPages(Func<QueryBase, EntityCollection> retrieveMultiple, QueryExpression query)
+        {
+            query.PageInfo = new PagingInfo { PageNumber = 1 };
+            EntityCollection result = retrieveMultiple(query);
+            EntityCollection page = result;
+            while (page.MoreRecords)
+            {
+                query.PageInfo.PageNumber++;
+                query.PageInfo.PagingCookie = page.PagingCookie;
+                page = retrieveMultiple(query);
+                result.Entities.AddRange(page.Entities);
+            }
+
+            return result;
         }
 
         /// <summary>
@@ -92,20 +112,26 @@ namespace BulkDelete.HelperClass
         }
 
         /// <summary>
-        /// True once the bulkdeleteoperation of the job has completed: statecode 3 with statuscode
-        /// 30.
+        /// True once the bulkdeleteoperation of the job has completed (statecode 3) with statuscode
+        /// 30, succeeded; a job that completed as failed (31) or canceled (32) throws.
         /// </summary>
         public static bool GetBulkDeleteRecordsStatus(IOrganizationService service, string jobId)
         {
             var query = new QueryExpression
             {
                 EntityName = "bulkdeleteoperation",
+                ColumnSet = new ColumnSet("statuscode"),
             };
             query.Criteria.AddCondition("asyncoperationid", ConditionOperator.Equal, new Guid(jobId));
             query.Criteria.AddCondition("statecode", ConditionOperator.Equal, 3);
-            query.Criteria.AddCondition("statuscode", ConditionOperator.Equal, 30);
 
-            return service.RetrieveMultiple(query).Entities.Count > 0;
+            var completed = service.RetrieveMultiple(query).Entities;
+            if (completed.Count > 0 && completed[0].GetAttributeValue<OptionSetValue>("statuscode").Value != 30)
+            {
+                throw new InvalidPluginExecutionException("The bulk delete job " + jobId + " did not succeed");
+            }
+
+            return completed.Count > 0;
         }
 
         /// <summary>

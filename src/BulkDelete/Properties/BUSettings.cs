@@ -1,10 +1,14 @@
+using System;
 using System.Configuration;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace BulkDelete.Properties
 {
     /// <summary>
     /// The user settings that MainWindow loads and saves: the connection string template, with
-    /// {0} server, {1} organization, {2} user and {3} password, and the saved values.
+    /// {0} server, {1} organization, {2} user and {3} password, and the saved values. The password
+    /// is kept encrypted for the current Windows user.
     /// </summary>
     internal sealed class BUSettings : ApplicationSettingsBase
     {
@@ -43,8 +47,15 @@ namespace BulkDelete.Properties
         [DefaultSettingValue("")]
         public string Password
         {
-            get { return (string)this["Password"]; }
-            set { this["Password"] = value; }
+            get
+            {
+                var saved = (string)this["Password"];
+                return string.IsNullOrEmpty(saved) ? saved : Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(saved), null, DataProtectionScope.CurrentUser));
+            }
+            set
+            {
+                this["Password"] = string.IsNullOrEmpty(value) ? value : Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(value), null, DataProtectionScope.CurrentUser));
+            }
         }
     }
 }

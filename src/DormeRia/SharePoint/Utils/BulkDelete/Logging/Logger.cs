@@ -112,7 +112,7 @@ namespace DormeRia.SharePoint.Utils.BulkDelete.Logging
             }
             catch (Exception e) // A logging exception should be handled silently
             {
-                Trace.WriteLine("Error logging. Exception: '{0}'", e.ToString());
+                Trace.WriteLine(string.Format("Error logging. Exception: '{0}'", e.ToString()));
             }
         }
 

@@ -18,7 +18,7 @@ namespace DormeRia.SharePoint.Utils.BulkDelete.Helpers.Caml
                       // Notice the final 'Z' which means Zulu time (=UTC).
                       // See "Combined date and time representations" in
                       // http://en.wikipedia.org/wiki/ISO_8601
-                      string.Format("{0:yyyy-MM-ddTHH:mm:ssZ}",
+                      string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-ddTHH:mm:ssZ}",
                                     date
                 ));
         }
