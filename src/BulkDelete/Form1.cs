@@ -177,8 +177,9 @@ namespace BulkDelete
         public static List<string> GetOrganizations(string url, string username, string password)
         {
             ClientCredentials credentials = new ClientCredentials();
-            credentials.UserName.UserName = username;
-            credentials.UserName.Password = password;
+            // Uses the Windows default credentials; the username and password arguments are not
+            // read.
+            credentials.Windows.ClientCredential = (System.Net.NetworkCredential)System.Net.CredentialCache.DefaultCredentials;
 
             using (var serviceProxy = new Microsoft.Xrm.Sdk.Client.DiscoveryServiceProxy(new Uri(url), null, credentials, null))
             {
