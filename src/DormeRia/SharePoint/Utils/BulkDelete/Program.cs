@@ -110,7 +110,15 @@ namespace DormeRia.SharePoint.Utils.BulkDelete
                 "        Notes: -1 to infinite\r\n" +
                 "    {7} <Help>\r\n" +
                 "        Help of usage";
-            Console.WriteLine(USAGE, "-web", "-list", "-filter", "-batchsize", 100, "-retries", 3, "-help");
+            Console.WriteLine(USAGE,
+                Constants.Arguments.Web,
+                Constants.Arguments.List,
+                Constants.Arguments.Filter,
+                Constants.Arguments.BatchSize,
+                Constants.DefaultValues.BatchSize,
+                Constants.Arguments.RetryCount,
+                Constants.DefaultValues.Retries,
+                Constants.Arguments.Help);
         }
 
         /// <summary>
@@ -126,7 +134,7 @@ namespace DormeRia.SharePoint.Utils.BulkDelete
             if (args.Length == 0)
                 return false;
 
-            if (args.Length == 1 && args[0] == "-help")            
+            if (args.Length == 1 && args[0] == Constants.Arguments.Help)            
                 return false;
 
             if (args.Length < 2)
@@ -137,20 +145,20 @@ namespace DormeRia.SharePoint.Utils.BulkDelete
             {
                 switch (args[i].ToLower())
                 {
-                    case ("-web"):
+                    case Constants.Arguments.Web:
                         arguments.WebUrl = args[++i];
                         break;                   
-                    case ("-list"):
+                    case Constants.Arguments.List:
                         arguments.ListName = args[++i];
                         break;
-                    case ("-filter"):
+                    case Constants.Arguments.Filter:
                         arguments.FilterConfigFilePath = args[++i];
                         arguments.Filter = Configuration.Filter.LoadFromFile(arguments.FilterConfigFilePath);
                         break;
-                    case ("-batchsize"):
+                    case Constants.Arguments.BatchSize:
                         arguments.BatchSize = int.Parse(args[++i]);
                         break;
-                    case ("-retries"):
+                    case Constants.Arguments.RetryCount:
                         arguments.Retries = int.Parse(args[++i]);
                         break;
                     default:
@@ -160,13 +168,13 @@ namespace DormeRia.SharePoint.Utils.BulkDelete
 
             if (string.IsNullOrEmpty(arguments.WebUrl))            
             {
-                Logger.Error("Must set argument '{0}'", "-web");
+                Logger.Error("Must set argument '{0}'", Constants.Arguments.Web);
                 return false;
             }
 
             if (string.IsNullOrEmpty(arguments.ListName))
             {
-                Logger.Error("Must set argument '{0}'", "-list");
+                Logger.Error("Must set argument '{0}'", Constants.Arguments.List);
                 return false;
             }
 

@@ -1,7 +1,7 @@
 /*
  * Carries the parsed run settings: the site URL, list name, retry count, batch size, filter file
- * path and the loaded Filter. The constructor presets 3 retries and batches of 100, the same
- * numbers as Constants.DefaultValues.
+ * path and the loaded Filter. The constructor presets the retries and batch size of
+ * Constants.DefaultValues.
  */
 using DormeRia.SharePoint.Utils.BulkDelete.Helpers;
 using System.Configuration;
@@ -12,9 +12,9 @@ namespace DormeRia.SharePoint.Utils.BulkDelete.Configuration
     {
         public Arguments()
         {
-            this.Retries = 3;
+            this.Retries = Constants.DefaultValues.Retries;
 
-            this.BatchSize = 100;
+            this.BatchSize = Constants.DefaultValues.BatchSize;
         }
 
         public string WebUrl { get; set; }
