@@ -52,7 +52,7 @@ namespace BulkDelete
                 // credential argument.
                 Microsoft.Xrm.Sdk.Client.OrganizationServiceProxy proxy = new Microsoft.Xrm.Sdk.Client.OrganizationServiceProxy(serviceUri, null, credentials, null);
                 proxy.EnableProxyTypes();
-                _service = (IOrganizationService)proxy;
+                _service = proxy;
 
                 // A call that changes nothing shows whether the service answers these credentials.
                 _service.Execute(new WhoAmIRequest());
@@ -73,8 +73,6 @@ namespace BulkDelete
             {
                 try
                 {
-                    string message = string.Empty;
-                    EntityCollection collection = new EntityCollection();
                     string retrieveMulti_Text = "";
 
                     string entityList = rtbEntitiesName.Text;
@@ -131,7 +129,6 @@ namespace BulkDelete
         private EntityCollection GetCollectionForEntity(
             IOrganizationService service, string entityname, ColumnSet cols)
         {
-            EntityCollection result = null;
             try
             {
                 QueryExpression query = new QueryExpression
@@ -142,9 +139,7 @@ namespace BulkDelete
 
                 // The query is run on the static _service field, not on the service parameter, for
                 // every page of the records.
-                result = HelperClass.HelperClass.RetrieveAllPages(_service.RetrieveMultiple, query);
-
-                return result;
+                return HelperClass.HelperClass.RetrieveAllPages(_service.RetrieveMultiple, query);
             }
             catch (Exception exception)
             {
@@ -265,7 +260,6 @@ namespace BulkDelete
             {
                 try
                 {
-                    string message = string.Empty;
                     string retrieveMulti_Text = "";
                     EntityCollection collection = new EntityCollection();
 

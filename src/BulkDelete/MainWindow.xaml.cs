@@ -151,7 +151,6 @@ namespace BulkDelete
             {
                 // Every page of the records is fetched, and then the records are deleted.
                 var entitycollection = HelperClass.HelperClass.RetrieveAllPages(crm.RetrieveMultiple, query);
-                var totalRecords = entitycollection.Entities.Count;
                 logAcion("-- "+ entitycollection.Entities.Count.ToString() + " records to process.");
                 for (int i = 0; i < entitycollection.Entities.Count; i++)
                 {

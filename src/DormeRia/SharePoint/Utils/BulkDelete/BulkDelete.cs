@@ -49,9 +49,7 @@ namespace DormeRia.SharePoint.Utils.BulkDelete
 
             // Returns null rather than an empty table when the service reports no items, and
             // otherwise at most rowLimit rows.
-            var dtItems = SharePointHelper.QueryList(webUrl, listName, rowLimit, builder.QueryNode, builder.ViewFieldsNode, builder.QueryOptionsNode);
-
-            return dtItems;
+            return SharePointHelper.QueryList(webUrl, listName, rowLimit, builder.QueryNode, builder.ViewFieldsNode, builder.QueryOptionsNode);
         }
 
         /// <summary>

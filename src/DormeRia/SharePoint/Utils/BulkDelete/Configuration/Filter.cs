@@ -74,9 +74,7 @@ namespace DormeRia.SharePoint.Utils.BulkDelete.Configuration
                 throw new ConfigurationErrorsException(string.Format("The configuration file '{0}' must exist", filePath));
             }
 
-            var result = SerializationHelper.DeserializeFromFile<Filter>(filePath);
-
-            return result;
+            return SerializationHelper.DeserializeFromFile<Filter>(filePath);
         }
     }
 }

@@ -132,9 +132,7 @@ namespace DormeRia.SharePoint.Utils.BulkDelete.Helpers
         private static string ByteArrayToString(byte[] characters)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            string constructedString = encoding.GetString(characters);
-            
-            return (constructedString);
+            return encoding.GetString(characters);
         }
     }
 }

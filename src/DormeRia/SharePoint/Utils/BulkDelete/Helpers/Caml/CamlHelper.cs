@@ -31,7 +31,7 @@ namespace DormeRia.SharePoint.Utils.BulkDelete.Helpers.Caml
         {
             try
             {
-                int result = int.Parse(s);
+                int.Parse(s);
             }
             catch
             {
