@@ -51,7 +51,7 @@ namespace BulkDelete
             this.btnBulkDelete.TabIndex = 0;
             this.btnBulkDelete.Text = "Bulk Delete";
             this.btnBulkDelete.UseVisualStyleBackColor = true;
-            this.btnBulkDelete.Click += new System.EventHandler(this.button1_Click);
+            this.btnBulkDelete.Click += new System.EventHandler(this.btnBulkDelete_Click);
             // 
             // lblOrgURL
             // 
@@ -149,7 +149,7 @@ namespace BulkDelete
             this.btnRetrieveCount.TabIndex = 10;
             this.btnRetrieveCount.Text = "Retrieve Count";
             this.btnRetrieveCount.UseVisualStyleBackColor = true;
-            this.btnRetrieveCount.Click += new System.EventHandler(this.button1_Click_1);
+            this.btnRetrieveCount.Click += new System.EventHandler(this.btnRetrieveCount_Click);
             // 
             // groupBox1
             // 

@@ -67,7 +67,7 @@ namespace BulkDelete
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnBulkDelete_Click(object sender, EventArgs e)
         {
             if (!String.IsNullOrEmpty(rtbEntitiesName.Text))
             {
@@ -84,20 +84,20 @@ namespace BulkDelete
 
                     if (!String.IsNullOrEmpty(entityList))
                     {
-                        string[] enityNameArray = entityList.Split('\n');
-                        logFile = logFile + "Total Entity Array - " + enityNameArray.Length + "\n";
+                        string[] entityNameArray = entityList.Split('\n');
+                        logFile = logFile + "Total Entity Array - " + entityNameArray.Length + "\n";
 
-                        if (enityNameArray.Length > 0)
+                        if (entityNameArray.Length > 0)
                         {
-                            for (int i = 0; i < enityNameArray.Length; i++)
+                            for (int i = 0; i < entityNameArray.Length; i++)
                             {
                                 try
                                 {
-                                    DeleteAllRecords(_service, enityNameArray[i].TrimStart().TrimEnd());
+                                    DeleteAllRecords(_service, entityNameArray[i].TrimStart().TrimEnd());
 
-                                    retrieveMulti_Text = retrieveMulti_Text + enityNameArray[i] + " records deleted successfully\n";
+                                    retrieveMulti_Text = retrieveMulti_Text + entityNameArray[i] + " records deleted successfully\n";
 
-                                    logFile = logFile + enityNameArray[i] + " records deleted successfully\n";
+                                    logFile = logFile + entityNameArray[i] + " records deleted successfully\n";
 
                                     this.richTextBox1.Text = retrieveMulti_Text + "\n";
                                 }
@@ -254,7 +254,7 @@ namespace BulkDelete
         {
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void btnRetrieveCount_Click(object sender, EventArgs e)
         {
             if (!String.IsNullOrEmpty(rtbEntitiesName.Text))
             {
@@ -271,24 +271,24 @@ namespace BulkDelete
                     {
                         // Splitting "a\nb\n" gives three entries, the last one empty; this text
                         // box's default value has no trailing newline.
-                        string[] enityNameArray = entityList.Split('\n');
-                        logFile = logFile + "Total Entity Array - " + enityNameArray.Length;
-                        if (enityNameArray.Length > 0)
+                        string[] entityNameArray = entityList.Split('\n');
+                        logFile = logFile + "Total Entity Array - " + entityNameArray.Length;
+                        if (entityNameArray.Length > 0)
                         {
-                            for (int i = 0; i < enityNameArray.Length; i++)
+                            for (int i = 0; i < entityNameArray.Length; i++)
                             {
                                 // A blank line names no entity.
-                                if (String.IsNullOrWhiteSpace(enityNameArray[i]))
+                                if (String.IsNullOrWhiteSpace(entityNameArray[i]))
                                     continue;
                                 try
                                 {
                                     logFile = logFile + "---------------------------------------------------------\n";
-                                    logFile = logFile + "Get Entity Records - " + enityNameArray[i] + "\n";
+                                    logFile = logFile + "Get Entity Records - " + entityNameArray[i] + "\n";
                                     // The query uses the trimmed line as the entity name, and the
                                     // trimmed line plus "id" as the column.
-                                    collection = GetCollectionForEntity(_service, enityNameArray[i].TrimStart().TrimEnd(), new ColumnSet(enityNameArray[i].TrimStart().TrimEnd() + "id"));
-                                    logFile = logFile + "Total Records of Entity " + enityNameArray[i] + " is " + collection.Entities.Count + "\n";
-                                    retrieveMulti_Text = retrieveMulti_Text + enityNameArray[i] + " records count is " + collection.Entities.Count + "\n";
+                                    collection = GetCollectionForEntity(_service, entityNameArray[i].TrimStart().TrimEnd(), new ColumnSet(entityNameArray[i].TrimStart().TrimEnd() + "id"));
+                                    logFile = logFile + "Total Records of Entity " + entityNameArray[i] + " is " + collection.Entities.Count + "\n";
+                                    retrieveMulti_Text = retrieveMulti_Text + entityNameArray[i] + " records count is " + collection.Entities.Count + "\n";
 
                                     this.richTextBox1.Text = retrieveMulti_Text + "\n";
                                 }

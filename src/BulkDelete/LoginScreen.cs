@@ -477,7 +477,7 @@ namespace BulkDelete
         {
             // Starts at -1 because it is raised before use for each entity. It then equals the
             // grid row index of the current entity, from 0 to Count-1.
-            int retrieveRowCount = -1;
+            int rowIndex = -1;
             int totalEntities = 0;
             // Maps each submitted job to its grid row. The columns have no type, so values come
             // back as strings and are parsed again with new Guid and Convert.ToInt16.
@@ -488,7 +488,7 @@ namespace BulkDelete
             btnRetrieve.Enabled = false;
             btnDelCancel.Enabled = false;
             Guid createdJobId = Guid.Empty;
-            int deletedRecordsCount = 0;
+            int emptyEntitiesCount = 0;
             EntityCollection entityCollection = new EntityCollection();
             // The grid is unbound before the prompt, so a cancelled prompt leaves it empty.
             dGVDeleteRetrieveStatus.DataSource = null;
@@ -515,7 +515,7 @@ namespace BulkDelete
                 {
                     try
                     {
-                        retrieveRowCount = retrieveRowCount + 1;
+                        rowIndex = rowIndex + 1;
                         traceLogText += "-------------------------------------------------------------------------------" + Environment.NewLine;
                         traceLogText += "Entity Display Name : " + item.DisplayName + Environment.NewLine;
                         traceLogText += "Entity Schema Name : " + item.SchemaName + Environment.NewLine;
@@ -524,18 +524,18 @@ namespace BulkDelete
                         entityCollection = HelperClass.HelperClass.GetCollectionForEntity(HelperClass.HelperClass._service, item.SchemaName, new ColumnSet(item.SchemaName + "id"));
                         traceLogText += "Total records Count : " + entityCollection.Entities.Count + Environment.NewLine;
                         // A job is submitted only for entities that still have records. Empty
-                        // entities are marked done at once and counted in deletedRecordsCount.
+                        // entities are marked done at once and counted in emptyEntitiesCount.
                         if (entityCollection.Entities.Count > 0)
                         {
                             createdJobId = HelperClass.HelperClass.GetBulkDeleteRequestJobId(HelperClass.HelperClass._service, item.DisplayName, item.SchemaName);
-                            dGVDeleteRetrieveStatus.Rows[retrieveRowCount].Cells["JobId"].Value = createdJobId;
-                            jobIdsTable.Rows.Add(createdJobId, retrieveRowCount);
+                            dGVDeleteRetrieveStatus.Rows[rowIndex].Cells["JobId"].Value = createdJobId;
+                            jobIdsTable.Rows.Add(createdJobId, rowIndex);
                             traceLogText += "Bulk Deletion Job Id : " + createdJobId + Environment.NewLine;
                         }
                         else
                         {
-                            dGVDeleteRetrieveStatus.Rows[retrieveRowCount].Cells["Status"].Value = "Deleted Successfully";
-                            deletedRecordsCount++;
+                            dGVDeleteRetrieveStatus.Rows[rowIndex].Cells["Status"].Value = "Deleted Successfully";
+                            emptyEntitiesCount++;
                             traceLogText += "No records Found" + Environment.NewLine;
                         }
                         traceLogText += "-------------------------------------------------------------------------------" + Environment.NewLine;
@@ -543,7 +543,7 @@ namespace BulkDelete
                     catch (Exception exe)
                     {
                         traceLogText += "Error in btnDelete_Click: " + exe.Message + Environment.NewLine;
-                        dGVDeleteRetrieveStatus.Rows[retrieveRowCount].Cells["Status"].Value = "Delete Failed";
+                        dGVDeleteRetrieveStatus.Rows[rowIndex].Cells["Status"].Value = "Delete Failed";
                         btnDelete.Enabled = true;
                         btnRetrieve.Enabled = true;
                         btnDelCancel.Enabled = true;
@@ -551,7 +551,7 @@ namespace BulkDelete
                 }
                 // When every entity was already empty, no job was submitted and polling is
                 // skipped.
-                if (deletedRecordsCount != entitiesList.Count)
+                if (emptyEntitiesCount != entitiesList.Count)
                 {
                     // Polls the jobs every 10 seconds on the calling thread. It leaves once every
                     // job row has been removed after its job has completed, or once the window has

@@ -106,7 +106,7 @@ namespace BulkDelete
 
         /// <summary>
         /// The whole run happens synchronously on the UI thread, and the window repaints only
-        /// through the Refresh calls in logAcion.
+        /// through the Refresh calls in logAction.
         /// </summary>
         private void btnRun_Click(object sender, RoutedEventArgs e)
         {
@@ -114,7 +114,7 @@ namespace BulkDelete
             txtlog.Text = "";
             //Get List of Entity Names to Process
             var entities = getEntityNames();
-            logAcion("Entities Identified: " + entities.Count);
+            logAction("Entities Identified: " + entities.Count);
             //Counters
             var entitiesCount = 0;
             var entityRecordsCount = 0;
@@ -122,7 +122,7 @@ namespace BulkDelete
             for (int i = 0; i < entities.Count; i++)
             {
                 var entityName = entities[i];
-                logAcion("Processing (" + (i + 1) + "/" + entities.Count + "): " + entityName);
+                logAction("Processing (" + (i + 1) + "/" + entities.Count + "): " + entityName);
                 //Connect to CRM, Retrieve & Delete all of the Entity records of the current entity.
                 var entityRecords = deleteEntityRecordsFromCRM(entityName);
                 //Counters
@@ -134,7 +134,7 @@ namespace BulkDelete
                     entityRecordsCount = entityRecordsCount + entityRecords;
                 }
             }
-            logAcion("---> Bulk Delete Completed. Sucessfully deleted " + entitiesCount + " entities. And a Total of " + entityRecordsCount +" records");
+            logAction("---> Bulk Delete Completed. Sucessfully deleted " + entitiesCount + " entities. And a Total of " + entityRecordsCount +" records");
         }
         private int deleteEntityRecordsFromCRM(string entityName)
         {
@@ -151,7 +151,7 @@ namespace BulkDelete
             {
                 // Every page of the records is fetched, and then the records are deleted.
                 var entitycollection = HelperClass.HelperClass.RetrieveAllPages(crm.RetrieveMultiple, query);
-                logAcion("-- "+ entitycollection.Entities.Count.ToString() + " records to process.");
+                logAction("-- "+ entitycollection.Entities.Count.ToString() + " records to process.");
                 for (int i = 0; i < entitycollection.Entities.Count; i++)
                 {
                     // Each delete has its own try, so one rejected record is logged and the loop
@@ -161,13 +161,13 @@ namespace BulkDelete
                         //Delete record from CRM
                         var record = entitycollection.Entities[i];
                         crm.Delete(record.LogicalName, record.Id);
-                        logAcion("-- Record " + (i + 1) + " of " + entitycollection.Entities.Count.ToString() + " " + record.LogicalName + " " + record.Id.ToString());
+                        logAction("-- Record " + (i + 1) + " of " + entitycollection.Entities.Count.ToString() + " " + record.LogicalName + " " + record.Id.ToString());
                         deletedEntityRecords++;
                     }
                     catch (Exception e)
                     {
                         //Record has caught on a plugin thats preventing deletion
-                        logAcion("-- Failed. Details: " + e.Message);
+                        logAction("-- Failed. Details: " + e.Message);
                     }
                 }
             }
@@ -175,12 +175,12 @@ namespace BulkDelete
             {
                 // If retrieval fails, the entity is logged and 0 is returned, so it adds nothing
                 // to the totals.
-                logAcion("-- Failed to get records of " + entityName + " . Details: " + e.Message);
+                logAction("-- Failed to get records of " + entityName + " . Details: " + e.Message);
             }
             crm.Dispose();
             return deletedEntityRecords;
         }
-        private void logAcion(string message)
+        private void logAction(string message)
         {
             // Each entry is appended with a local timestamp and ends with a newline, so the log
             // keeps every line of the current run.
