@@ -78,7 +78,7 @@ namespace BulkDelete
                     string entityList = rtbEntitiesName.Text;
                     logFile = logFile + "Entity List - " + entityList + "\n";
 
-                    // Disabled while running; it is enabled again at 108 only when the list is
+                    // Disabled while running; it is enabled again below only when the list is
                     // non-empty, and on the outer catch path it stays disabled.
                     btnBulkDelete.Enabled = false;
 

@@ -69,7 +69,7 @@ namespace MonoWcf
 
             applied = true;
 
-            // 6. Mono's HTTP client continues its own awaits on the current synchronization
+            // Mono's HTTP client continues its own awaits on the current synchronization
             // context. The program calls the services from its UI thread and waits there, so a
             // Windows Forms context would never run them.
             WindowsFormsSynchronizationContext.AutoInstall = false;
@@ -92,7 +92,7 @@ namespace MonoWcf
             harmony.Patch(AccessTools.Method(typeof(Application), "DoEvents"), postfix: new HarmonyMethod(patches, "DoEventsPostfix"));
         }
 
-        // 7. Where the main window was closed while DoEvents ran, the quit message that Application.Exit
+        // Where the main window was closed while DoEvents ran, the quit message that Application.Exit
         // posted was taken off the queue with the rest, and one posted now would go to the closed
         // window and be lost: the thread's context lets the window go and the exit is asked again.
         private static void DoEventsPostfix()
@@ -107,14 +107,14 @@ namespace MonoWcf
             }
         }
 
-        // 1. The getter throws NotImplementedException: each importer gets a dictionary of its own.
+        // The getter throws NotImplementedException: each importer gets a dictionary of its own.
         private static bool KnownContractsPrefix(MetadataImporter __instance, ref Dictionary<XmlQualifiedName, ContractDescription> __result)
         {
             __result = KnownContracts.GetOrCreateValue(__instance);
             return false;
         }
 
-        // 2. The imported endpoints get the known contract of the same name and namespace.
+        // The imported endpoints get the known contract of the same name and namespace.
         private static void ImportAllEndpointsPostfix(WsdlImporter __instance, ServiceEndpointCollection __result)
         {
             var known = KnownContracts.GetOrCreateValue(__instance);
@@ -128,7 +128,7 @@ namespace MonoWcf
             }
         }
 
-        // 3. An endpoint without ClientCredentials gets one, so that credentials can be set.
+        // An endpoint without ClientCredentials gets one, so that credentials can be set.
         private static void CredentialsPostfix(ChannelFactory __instance, ref ClientCredentials __result)
         {
             if (__result == null && __instance.Endpoint != null)
@@ -138,7 +138,7 @@ namespace MonoWcf
             }
         }
 
-        // 4. The contract gets its interface's contract behaviors, and each operation a data
+        // The contract gets its interface's contract behaviors, and each operation a data
         // contract serializer behavior.
         private static void GetContractPostfix(ContractDescription __result)
         {
@@ -159,7 +159,7 @@ namespace MonoWcf
             }
         }
 
-        // 5. The serializer is built with the behavior's DataContractResolver.
+        // The serializer is built with the behavior's DataContractResolver.
         private static bool CreateSerializerPrefix(DataContractSerializerOperationBehavior __instance, object[] __args, ref XmlObjectSerializer __result)
         {
             var type = (Type)__args[0];
