@@ -218,7 +218,7 @@ namespace BulkDelete
         /// One region from RegionsList.xml. OrgValue is the part of the host name put between the
         /// prefix and ".dynamics.com".
         /// </summary>
-        public class OrgsList
+        public class RegionsList
         {
             private string orgName;
             private string orgValue;
@@ -325,20 +325,20 @@ namespace BulkDelete
         /// To load the online region names for the dropdown list
         /// </summary>
         /// <returns></returns>
-        private List<OrgsList> BindOrgsData()
+        private List<RegionsList> BindRegionsData()
         {
             // Initialize the object for the regions xml class
-            List<OrgsList> orgLists = new List<OrgsList>();
+            List<RegionsList> regionsList = new List<RegionsList>();
             XDocument xmlDoc = XDocument.Load("RegionsList.xml");
             foreach (XElement ele in xmlDoc.Elements("DiscoService").Elements())
             {
-                orgLists.Add(new OrgsList()
+                regionsList.Add(new RegionsList()
                 {
                     OrgName = ele.Attribute("Name").Value,
                     OrgValue = ele.Attribute("Value").Value,
                 });
             }
-            return orgLists;
+            return regionsList;
         }
         /// <summary>
         /// on click on login button, actual service call functionality
@@ -769,7 +769,7 @@ namespace BulkDelete
         {
             // The data source is set before DisplayMember and ValueMember, so SelectedValue gives
             // OrgValue only after those two lines run.
-            cmbOnlineRegion.DataSource = BindOrgsData();
+            cmbOnlineRegion.DataSource = BindRegionsData();
             cmbOnlineRegion.DisplayMember = "OrgName";
             cmbOnlineRegion.ValueMember = "OrgValue";
             pnlOnPremisesLogin.Visible = true;
